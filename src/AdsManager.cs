@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
 using Heyzap;
 
 /// <summary>
@@ -135,11 +134,14 @@ public class AdsManager : MonoBehaviour
         };
         HZIncentivizedAd.SetDisplayListener(listenerIncentivized);
 
+        NetworkStateCheck.networkStatusCallback += NetworkStatusChanged;
+
         FetchVideo();
     }
 
     void OnDestroy()
     {
+        NetworkStateCheck.networkStatusCallback -= NetworkStatusChanged;
     }
 
     void FetchVideo()

@@ -7,7 +7,6 @@ using Amazon;
 using Amazon.CognitoIdentity;
 using Amazon.MobileAnalytics;
 using Amazon.MobileAnalytics.MobileAnalyticsManager;
-using Amazon.Util;
 
 /// <summary>
 /// Singleton plugin that sends every event to the cloud mobile analytics service, and the session

@@ -5,6 +5,7 @@ using System.IO;
 public class NetworkStateCheck : MonoBehaviour {
 
     public float repeatRate;
+    public string url = "http://www.google.com";
 
     /// <summary>
     /// This starts true, so nothing is reported until a check first fails.
@@ -26,7 +27,7 @@ public class NetworkStateCheck : MonoBehaviour {
     }
 
     public string GetHtmlFromUri() {
-        string resp = "http://www.google.com";
+        string resp = url;
         string html = string.Empty;
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resp);
         try {

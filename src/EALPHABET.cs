@@ -1,0 +1,6 @@
+public enum EALPHABET
+{
+	LATIN,
+	CHINESE,
+	RUSSIAN
+}
