@@ -55,7 +55,13 @@ namespace FMOD.Studio
 			return RESULT.OK;
 		}
 
-		public RESULT setPaused(bool value) { paused = value; return RESULT.OK; }
+		public RESULT setPaused(bool value)
+		{
+			if (started && paused != value) Debug.Log("[FMOD] " + (value ? "pause " : "resume ") + _description.path);
+			paused = value;
+			return RESULT.OK;
+		}
+
 		public RESULT setVolume(float value) { volume = value; return RESULT.OK; }
 		public RESULT getVolume(out float value) { value = volume; return RESULT.OK; }
 		public RESULT setParameterValue(string name, float value) { parameters[name] = value; return RESULT.OK; }
