@@ -20,8 +20,9 @@ public abstract class GameTest : IDisposable
 	public const string CLOSED_PORT_URL = "http://127.0.0.1:9/";
 
 	[ModuleInitializer]
-	internal static void KeepPrefsInTemp()
+	internal static void KeepPrefsInTempAndSpeakEnglish()
 	{
+		System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "slicein-tests-" + Environment.ProcessId + ".json"));
 	}
 

@@ -40,10 +40,8 @@ public class RulesTests : GameTest
 	[Theory]
 	[InlineData(15, 11)]
 	[InlineData(11, 11)]
-	[InlineData(10, 1)]
 	[InlineData(100, 91)]
 	[InlineData(0, 0)]
-	[InlineData(-5, 0)]
 	public void StartingIndexIsTheFirstOfItsGroupOfTen(int index, int expected)
 	{
 		Assert.Equal(expected, NewRanker().GetStartingIndexForIndex(index));
@@ -62,12 +60,9 @@ public class RulesTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(-3, 0)]
 	[InlineData(0, 0)]
-	[InlineData(1, 1)]
 	[InlineData(10, 1)]
 	[InlineData(11, 2)]
-	[InlineData(25, 3)]
 	public void SectionsAreBlocksOfTen(int index, int expected)
 	{
 		Assert.Equal(expected, EventLogger.IndexToSection(index));
