@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 /// </summary>
 public static class Purchaser
 {
-	public const string PRODUCT_NO_ADS = "com.bicastudios.slicein.noads";
+	public const string PRODUCT_NO_ADS = "remove_ads";
 
 	private static StoreListener _listener;
 	private static Action<bool, Product> _callback;

@@ -23,7 +23,7 @@ public abstract class GameTest : IDisposable
 	internal static void KeepPrefsInTempAndSpeakEnglish()
 	{
 		System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "slicein-tests-" + Environment.ProcessId + ".json"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".json"));
 	}
 
 	protected GameTest()

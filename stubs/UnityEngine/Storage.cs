@@ -12,13 +12,13 @@ namespace UnityEngine
 	{
 		static Dictionary<string, string> _values;
 
-		/// <summary>PLAYERPREFS_FILE moves it; by default ~/.config/unity3d/SliceIn/prefs.json.</summary>
+		/// <summary>PLAYERPREFS_FILE moves it; by default ~/.config/unity3d/game/prefs.json.</summary>
 		public static string FilePath
 		{
 			get
 			{
 				return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? Path.Combine(
-					Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "SliceIn", "prefs.json");
+					Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "game", "prefs.json");
 			}
 		}
 
