@@ -12,19 +12,12 @@ namespace Amazon.MobileAnalytics.MobileAnalyticsManager
 
 		static readonly Dictionary<string, MobileAnalyticsManager> _instances = new Dictionary<string, MobileAnalyticsManager>();
 
-		public string AppId { get; }
-
-		MobileAnalyticsManager(string appId)
-		{
-			AppId = appId;
-		}
-
 		public static MobileAnalyticsManager GetOrCreateInstance(string appId, CognitoAWSCredentials credentials, RegionEndpoint region)
 		{
 			MobileAnalyticsManager manager;
 			if (!_instances.TryGetValue(appId, out manager))
 			{
-				manager = new MobileAnalyticsManager(appId);
+				manager = new MobileAnalyticsManager();
 				_instances[appId] = manager;
 			}
 			return manager;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
 		public override string ToString()
 		{
@@ -86,6 +85,5 @@ namespace UnityEngine
 
 		/// <summary>max is excluded.</summary>
 		public static int Range(int min, int max) { return min >= max ? min : _random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)_random.NextDouble() * (max - min); }
 	}
 }

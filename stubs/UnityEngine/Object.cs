@@ -51,11 +51,6 @@ namespace UnityEngine
 			return PlayerLoop.Live(type).FirstOrDefault();
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return PlayerLoop.Live(typeof(T)).Cast<T>().ToArray();
@@ -83,8 +78,6 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -93,7 +86,6 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return _activeSelf; } }
 
 		public bool activeInHierarchy
@@ -122,11 +114,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return _components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c._destroyed);
 		}
 
 		public T GetComponent<T>()
@@ -160,7 +147,6 @@ namespace UnityEngine
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
 	}

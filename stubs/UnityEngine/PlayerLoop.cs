@@ -24,11 +24,6 @@ namespace UnityEngine
 			PlayerLoop._invokes.Add(new PlayerLoop.Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
 
-		public void CancelInvoke()
-		{
-			PlayerLoop._invokes.RemoveAll(i => i.target == this);
-		}
-
 		public Coroutine StartCoroutine(string methodName)
 		{
 			return StartCoroutine((IEnumerator)PlayerLoop.Send(this, methodName));

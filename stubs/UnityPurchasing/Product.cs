@@ -18,14 +18,12 @@ namespace UnityEngine.Purchasing
 		public decimal localizedPrice { get; }
 		public string isoCurrencyCode { get; }
 		public string localizedTitle { get; }
-		public string localizedPriceString { get; }
 
 		internal ProductMetadata(string id)
 		{
 			localizedPrice = 1.99m;
 			isoCurrencyCode = "USD";
 			localizedTitle = "Title of " + id;
-			localizedPriceString = "$1.99";
 		}
 	}
 
@@ -34,7 +32,6 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; }
 		public ProductMetadata metadata { get; }
 		public string receipt { get; internal set; }
-		public string transactionID { get; internal set; }
 
 		public bool hasReceipt
 		{

@@ -1,7 +1,6 @@
 // Stand-in for Unity IAP: a store that answers unpaid (every purchase declined, restores find nothing) unless a test sets storePays; what was bought stays owned across initializations, like a store account.
 using System;
 using System.Collections.Generic;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine.Purchasing
@@ -32,7 +31,7 @@ namespace UnityEngine.Purchasing
 
 		readonly IStoreListener _listener;
 
-		public ProductCollection products { get; }
+		internal ProductCollection products { get; }
 
 		internal StandInStore(IStoreListener listener, ConfigurationBuilder builder)
 		{
@@ -41,11 +40,6 @@ namespace UnityEngine.Purchasing
 			foreach (ProductDefinition definition in builder.products)
 				all.Add(new Product(definition));
 			products = new ProductCollection(all.ToArray());
-		}
-
-		public void InitiatePurchase(Product product)
-		{
-			InitiatePurchase(product == null ? null : product.definition.id);
 		}
 
 		public void InitiatePurchase(string productId)
@@ -98,10 +92,8 @@ namespace UnityEngine.Purchasing
 
 		static void GiveReceipt(Product product, string transactionID)
 		{
-			JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-			string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "signature", "fake-signature-" + transactionID } }, options);
-			product.transactionID = transactionID;
-			product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "fake" }, { "TransactionID", transactionID }, { "Payload", payload } }, options);
+			string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "signature", "fake-signature-" + transactionID } });
+			product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "fake" }, { "TransactionID", transactionID }, { "Payload", payload } });
 		}
 	}
 }
