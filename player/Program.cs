@@ -50,6 +50,8 @@ public class GamePlayer
 		for (float t = 0f; t < seconds - 0.0001f; t += FRAME_SECONDS)
 		{
 			PlayerLoop.Step(FRAME_SECONDS);
+			// Frames run as fast as they can, but in real time while the game waits on the network.
+			if (PlayerLoop.awaiting) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(FRAME_SECONDS));
 		}
 	}
 

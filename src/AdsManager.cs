@@ -173,7 +173,7 @@ public class AdsManager : MonoBehaviour
     public static void ShowBanner(Placement p)
     {
         HZBannerAd.ShowWithOptions(new HZBannerShowOptions{
-            Position = "bottom",
+            Position = p == Placement.BANNERAD_PLACEMENT_TOP ? "top" : "bottom",
         });
 
         // Stored so that RetryShowBanner reuses the same placement.

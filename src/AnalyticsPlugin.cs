@@ -395,7 +395,7 @@ public class AnalyticsPlugin : BasePlugin
 	public void RegisterRankVisited(string from, int section)
 	{
 		Dictionary<string, string> attr = new Dictionary<string, string>();
-		attr.Add("a_video_result", from);
+		attr.Add("a_from", from);
 		Dictionary<string, double> metrics = new Dictionary<string, double>();
 		metrics.Add("m_rank_section_id", section);
 		RegisterEvent("RANK_VISITED", attr, metrics);

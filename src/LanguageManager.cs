@@ -219,7 +219,7 @@ public class LanguageManager : MonoBehaviour
             case ELANGUAGE.SPANISH:
                 return "ES";
             case ELANGUAGE.DUTCH:
-                return "DE";
+                return "NL";
             case ELANGUAGE.CHINESE:
                 return "CN";
             case ELANGUAGE.RUSSIAN:

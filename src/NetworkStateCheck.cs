@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Net;
 using System.IO;
+using System.Threading.Tasks;
 
 public class NetworkStateCheck : MonoBehaviour {
 
@@ -38,9 +39,9 @@ public class NetworkStateCheck : MonoBehaviour {
                 if (is200) {
                     using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream())) {
                         char[] cs = new char[80];
-                        reader.Read(cs, 0, cs.Length);
-                        foreach (char ch in cs) {
-                            html += ch;
+                        int read = reader.ReadBlock(cs, 0, cs.Length);
+                        for (int i = 0; i < read; i++) {
+                            html += cs[i];
                         }                        
                     }
                 }
@@ -53,8 +54,9 @@ public class NetworkStateCheck : MonoBehaviour {
         return html;
     }
 
-    void CheckConnection() {
-        string html =  GetHtmlFromUri();
+    async void CheckConnection() {
+        // The request runs off the main thread; the rest of this method runs back on it.
+        string html = await Task.Run(() => GetHtmlFromUri());
         bool gotConnection;
         if (html == string.Empty) {
             gotConnection = false;            

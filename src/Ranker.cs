@@ -113,6 +113,8 @@ public class Ranker : MonoBehaviour {
 
     public bool IsAnimalUnlocked(int index)
     {
+        index = Mathf.Clamp(index, 0, TOTAL_ANIMALS);
+
         // Index 0 always counts as unlocked without a stored key.
         if (index == 0) return true;
 
@@ -198,6 +200,7 @@ public class Ranker : MonoBehaviour {
 
     public Sprite GetAnimalSpriteForScore(int score) {
 
+        score = Mathf.Clamp(score, 0, TOTAL_ANIMALS);
 
         if (score == 0)
         {

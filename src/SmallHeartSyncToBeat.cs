@@ -15,10 +15,10 @@ public class SmallHeartSyncToBeat : SyncToBeat
             return;
         }
 
-        // Plays on count beatToStart, then every beatsToIgnore counts after it. For example, start
-        // 2 with step 4 plays on counts 2, 6 and 10.
+        // Plays on count beatToStart, then every beatsToIgnore counts (at least 1) after it. For
+        // example, start 2 with step 4 plays on counts 2, 6 and 10.
         while (beatToStart < _beatsCount)
-            beatToStart += beatsToIgnore;
+            beatToStart += Mathf.Max(beatsToIgnore, 1);
 
         if (_beatsCount == beatToStart)
             Play();

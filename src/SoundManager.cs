@@ -189,7 +189,7 @@ public class SoundManager : MonoBehaviour {
     {
         if ((type & ESOUND_TYPE.FX) == ESOUND_TYPE.FX)
         {
-            for (int i = 0; i < _currentEffects.Count; i++)
+            for (int i = _currentEffects.Count - 1; i >= 0; i--)
                 Stop(_currentEffects[i]);
         }
 
@@ -203,14 +203,18 @@ public class SoundManager : MonoBehaviour {
 
         if (index > -1)
         {
-            // With stopAll false, a shared loop is only decremented while Count is above 1.
-            // Otherwise Count resets to 0 and every instance stops.
-            if (_currentEffects[index].Count > 1 && !stopAll)
+            // With stopAll false, a shared loop is only decremented while Count is above 0.
+            // Otherwise Count resets to 0, the loop leaves the list and every instance stops.
+            if (_currentEffects[index].Count > 0 && !stopAll)
             {
                 _currentEffects[index].Count--;
                 return;
             }
-            else _currentEffects[index].Count = 0;
+            else
+            {
+                _currentEffects[index].Count = 0;
+                _currentEffects.RemoveAt(index);
+            }
         }
 
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
@@ -313,10 +317,8 @@ public class SoundManager : MonoBehaviour {
     /// </summary>
     public void SetSoundParameter(string parameter, float value, ESOUND_TYPE soundType = ESOUND_TYPE.MUSIC, SoundClip clip = null)
     {
-        if (soundType == ESOUND_TYPE.MUSIC || soundType == ESOUND_TYPE.EVERYTHING)
+        if ((soundType == ESOUND_TYPE.MUSIC || soundType == ESOUND_TYPE.EVERYTHING) && _currentMusic != null)
         {
-            if (_currentMusic == null) return;
-
             FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + _currentMusic.Path);
             FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
             description.getInstanceList(out instances);
@@ -372,9 +374,9 @@ public class SoundManager : MonoBehaviour {
         if (sound == null) yield break;
 
         float volume = GetVolume(sound);
-        // A fade-in climbs from 0 back to the volume read here. For example, with volume 0.8, time
+        // A fade-in climbs from 0 to the clip's default volume. For example, with volume 0.8, time
         // 2 and a fade-out, t is 0.5 at 1 s and SmoothStep gives 0.4.
-        float goal = isFadeOut ? 0 : volume;
+        float goal = isFadeOut ? 0 : sound.DefaultVolume;
         float start = isFadeOut ? volume : 0;
         float current = 0f;
 

@@ -18,7 +18,7 @@ public class AnalyticsTests : GameTest
 		Assert.Single(MobileAnalyticsManager.Recorded, e => e.EventType == "RANKS_VISITED");
 		CustomEvent visit = MobileAnalyticsManager.Recorded.Single(e => e.EventType == "RANK_VISITED");
 		Assert.Equal(2, visit.Metrics["m_rank_section_id"]);
-		Assert.Equal("check ranks", visit.Attributes["a_video_result"]);
+		Assert.Equal("check ranks", visit.Attributes["a_from"]);
 
 		MobileAnalyticsManager.Recorded.Clear();
 		Restart();

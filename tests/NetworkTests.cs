@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -94,5 +95,23 @@ public class NetworkTests : GameTest
 		PlayerLoop.DestroyAll();
 		StartGame(CLOSED_PORT_URL).Run(6f);
 		Assert.Equal("", OfflineBanner());
+	}
+
+	[Fact]
+	public void FramesGoOnWhileTheServerDoesNotAnswer()
+	{
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		try
+		{
+			GamePlayer player = StartGame("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/");
+			Stopwatch clock = Stopwatch.StartNew();
+			player.Run(6f);
+			Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10));
+		}
+		finally
+		{
+			silent.Stop();
+		}
 	}
 }

@@ -23,6 +23,10 @@ public class RulesTests : GameTest
 		ranker.MarkAnimalCheckedWithIndex(15);
 		Assert.False(ranker.ProcessScore(15));
 		Assert.False(ranker.IsAnimalNew(15));
+
+		Assert.True(ranker.ProcessScore(150));
+		Assert.True(ranker.IsAnimalUnlocked(100));
+		Assert.False(ranker.ProcessScore(150));
 	}
 
 	[Fact]
@@ -55,6 +59,8 @@ public class RulesTests : GameTest
 		Assert.Equal("egg", ranker.GetAnimalSpriteForScore(0).name);
 		Assert.Equal("015", ranker.GetAnimalSpriteForScore(15).name);
 		Assert.Equal("100", ranker.GetAnimalSpriteForScore(100).name);
+		Assert.Equal("100", ranker.GetAnimalSpriteForScore(150).name);
+		Assert.Equal("egg", ranker.GetAnimalSpriteForScore(-1).name);
 		Assert.Equal("091", ranker.GetRankArrayForIndex(95)[0].name);
 		Assert.Null(ranker.GetRankArrayForIndex(0));
 	}

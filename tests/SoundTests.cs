@@ -33,14 +33,31 @@ public class SoundTests : GameTest
 		Assert.False(Instances(_loop)[0].paused);
 
 		sound.Stop(_loop, false);
-		Assert.Equal(1, _loop.Count);
-		Assert.True(Instances(_loop)[0].started);
 		sound.Stop(_loop, false);
 		Assert.Equal(0, _loop.Count);
+		Assert.True(Instances(_loop)[0].started);
+		sound.Stop(_loop, false);
 		Assert.False(Instances(_loop)[0].started);
 
+		Assert.NotNull(sound.Play(_loop, ESOUND_TYPE.FX_LOOP));
+		Assert.True(Instances(_loop)[1].started);
 		sound.UnloadSound(ESOUND_TYPE.EVERYTHING);
 		Assert.Empty(Instances(_loop));
+	}
+
+	[Fact]
+	public void AFadeOutAndBackInEndsAtTheClipsVolume()
+	{
+		SoundManager sound = NewSoundManager();
+		SoundClip music = ResourceData.SOUND_PATH[ESOUND.MUSIC_GAME];
+		sound.Play(music, ESOUND_TYPE.MUSIC);
+		sound.FadeSound(true, 1f, ESOUND_TYPE.MUSIC);
+		for (int i = 0; i < 40; i++) PlayerLoop.Step(GamePlayer.FRAME_SECONDS);
+		Assert.Equal(0f, sound.GetVolume(music));
+
+		sound.FadeSound(false, 1f, ESOUND_TYPE.MUSIC);
+		for (int i = 0; i < 40; i++) PlayerLoop.Step(GamePlayer.FRAME_SECONDS);
+		Assert.Equal(music.DefaultVolume, sound.GetVolume(music));
 	}
 
 	[Fact]
@@ -60,6 +77,10 @@ public class SoundTests : GameTest
 		Animator heart = Find("GameHud/SmallHeart").GetComponent<Animator>();
 		player.Run(3f);
 		Assert.True(heart.GetCurrentAnimatorStateInfo(0).normalizedTime <= 2.1f);
+
+		heart.GetComponent<SmallHeartSyncToBeat>().beatsToIgnore = 0;
+		player.Run(3f);
+		Assert.True(heart.GetCurrentAnimatorStateInfo(0).normalizedTime <= 1.1f);
 
 		player.Execute("ToggleSound");
 		player.Run(3f);

@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine: the frame loop. Messages (Awake, OnEnable, Start, Update,
 // LateUpdate, OnDisable, OnDestroy, OnApplicationFocus), Invoke and coroutines, as Unity sends
-// them; a host calls Step once a frame.
+// them, and what an await hands back to the main thread; a host calls Step once a frame.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -68,6 +70,19 @@ namespace UnityEngine
 	}
 
 	/// <summary>
+	/// Like Unity's: work posted from other threads runs on the main thread in the next frame.
+	/// </summary>
+	sealed class MainThreadContext : SynchronizationContext
+	{
+		internal readonly ConcurrentQueue<(SendOrPostCallback, object)> _posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
+		internal int _running;
+
+		public override void Post(SendOrPostCallback d, object state) { _posted.Enqueue((d, state)); }
+		public override void OperationStarted() { Interlocked.Increment(ref _running); }
+		public override void OperationCompleted() { Interlocked.Decrement(ref _running); }
+	}
+
+	/// <summary>
 	/// The host's side of the engine: it steps frames, sends focus changes and clears the world.
 	/// </summary>
 	public static class PlayerLoop
@@ -86,6 +101,10 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static bool _loading;
 		static int _frame;
+		static MainThreadContext _context = new MainThreadContext();
+
+		/// <summary>True while an async method of the game waits on another thread.</summary>
+		public static bool awaiting { get { return _context._running > 0; } }
 
 		internal static IEnumerable<Component> Live(Type type)
 		{
@@ -208,6 +227,7 @@ namespace UnityEngine
 			foreach (GameObject go in _objects.ToList()) DestroyTree(go);
 			_invokes.Clear();
 			_coroutines.Clear();
+			_context = new MainThreadContext();
 			Input.SetTouches();
 		}
 
@@ -229,6 +249,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			SceneManagement.SceneManager.LoadPending();
+			SynchronizationContext.SetSynchronizationContext(_context);
 			_frame++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
@@ -243,6 +264,8 @@ namespace UnityEngine
 				if (mb._started && mb._onEnabled) Send(mb, "Update");
 			foreach (Coroutine co in _coroutines.Where(co => !co.atEndOfFrame && co.frame < _frame && co.resumeAt <= Time.time).ToList())
 				if (_coroutines.Contains(co)) Advance(co);
+			for (int n = _context._posted.Count; n > 0 && _context._posted.TryDequeue(out var work); n--)
+				work.Item1(work.Item2);
 			foreach (Invocation inv in _invokes.Where(i => i.due <= Time.time).ToList())
 			{
 				if (!_invokes.Contains(inv)) continue;
