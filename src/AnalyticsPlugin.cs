@@ -147,7 +147,7 @@ public class AnalyticsPlugin : BasePlugin
 		// Whole seconds since 1970-01-01, measured from local DateTime.Now. For example, 00:01:30
 		// on 1970-01-02 gives 86490.
 		timeDictionary.Add("m_time", (int)(DateTime.Now.Subtract(new System.DateTime(1970, 1, 1))).TotalSeconds);
-		timeDictionary.Add("m_first_ses", (double)PlayerData.FirstTimestamp);
+		timeDictionary.Add("m_first_ses", PlayerData.FirstTimestamp);
 		
 		// Incremented before the session event is built, so that event already carries the new
 		// count.

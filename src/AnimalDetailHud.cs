@@ -121,7 +121,7 @@ public class AnimalDetailHud : MonoBehaviour
 		// Button position within the page. For example, index 23 with a starting index of 21
 		// selects button 2.
 		int buttonNumber = index - _startingIndex;
-		SetupForAnimalWithIndex((int)buttonNumber);
+		SetupForAnimalWithIndex(buttonNumber);
 	}
 	
 	void SetupButtonWithColorForIndex ( Color c, int val )

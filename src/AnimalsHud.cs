@@ -58,9 +58,7 @@ public class AnimalsHud : MonoBehaviour
 			AnimalRankButton button = rankButtons[i].GetComponent<AnimalRankButton>();
 			
 			// Alpha is forced to 1 so the range text is never transparent.
-			Color tempColor = new Color(c.r, c.g, c.b, 1.0f);
-			
-			button.rangeText.color = tempColor;
+			button.rangeText.color = new Color(c.r, c.g, c.b, 1.0f);
 		}
 	}
 

@@ -85,7 +85,7 @@ public class MenuHud : MonoBehaviour {
 
 	void Start () {
         if (PlayerPrefs.HasKey("soundEnabled")) {
-            soundEnabled = EncryptedPlayerPrefs.GetInt("soundEnabled") == 1 ? true : false;
+            soundEnabled = EncryptedPlayerPrefs.GetInt("soundEnabled") == 1;
         } else {
             soundEnabled = true;
             EncryptedPlayerPrefs.SetInt("soundEnabled", 1);

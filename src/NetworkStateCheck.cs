@@ -28,9 +28,8 @@ public class NetworkStateCheck : MonoBehaviour {
     }
 
     public string GetHtmlFromUri() {
-        string resp = url;
         string html = string.Empty;
-        HttpWebRequest req = (HttpWebRequest)WebRequest.Create(resp);
+        HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
         try {
             // GetResponse blocks until the request completes, and it throws for error status
             // codes.

@@ -207,10 +207,7 @@ public class Ranker : MonoBehaviour {
             return egg;
         }
 
-        int idx = (int)Mathf.Ceil(score/10f);
-		int startingIndex = 0;
-
-		startingIndex = GetStartingIndexForIndex (score);
+		int startingIndex = GetStartingIndexForIndex (score);
 		// Offset inside the strip, e.g. score 15 -> 15 - 11 = 4, the fifth sprite of "11-20".
 		int trueIndex = score - startingIndex;
 
@@ -238,19 +235,19 @@ public class Ranker : MonoBehaviour {
         }
         else if (score > 50 && score < 61)
         {
-            spriteStrip = rankAnimals6; ;
+            spriteStrip = rankAnimals6;
         }
         else if (score > 60 && score < 71)
         {
-            spriteStrip = rankAnimals7; ;
+            spriteStrip = rankAnimals7;
         }
         else if (score > 70 && score < 81)
         {
-            spriteStrip = rankAnimals8; ;
+            spriteStrip = rankAnimals8;
         }
         else if (score > 80 && score < 91)
         {
-            spriteStrip = rankAnimals9; ;
+            spriteStrip = rankAnimals9;
         }
         else if (score > 90 && score < 101)
         {
@@ -265,8 +262,6 @@ public class Ranker : MonoBehaviour {
 
     public Sprite[] GetRankArrayForIndex(int index) {
 
-
-        Sprite[] spriteStrip = null;
 
         // Unlike the sprite lookup, index 0 and anything above 100 give null.
         if (index > 0 && index < 11)

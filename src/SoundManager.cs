@@ -66,9 +66,7 @@ public class SoundManager : MonoBehaviour {
 
         if (type == ESOUND_TYPE.FX)
         {
-            FMOD.Studio.EventInstance soundInstance;
-
-            soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
+            FMOD.Studio.EventInstance soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
 
             if (_effectParameters.ContainsKey(sound))
                 soundInstance.setParameterValue(_effectParameters[sound].Key, _effectParameters[sound].Value);
@@ -94,9 +92,7 @@ public class SoundManager : MonoBehaviour {
 
             _currentEffects.Add(sound);
 
-            FMOD.Studio.EventInstance soundInstance;
-
-            soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
+            FMOD.Studio.EventInstance soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
 
             soundInstance.start();
             // The loop is started and then paused when muted, so it stays tracked and Resume can
@@ -111,9 +107,7 @@ public class SoundManager : MonoBehaviour {
             // before the new one starts.
             UnloadSound(type);
 
-            FMOD.Studio.EventInstance soundInstance;
-
-            soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
+            FMOD.Studio.EventInstance soundInstance = FMODUnity.RuntimeManager.CreateInstance(_FMOD_PATH_PREFIX + sound.Path);
 
             soundInstance.start();
 
@@ -143,7 +137,7 @@ public class SoundManager : MonoBehaviour {
     public void Pause(SoundClip sound)
     {
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         for (int i = 0; i < instances.Length; i++)
@@ -166,17 +160,10 @@ public class SoundManager : MonoBehaviour {
 
     public void Resume(SoundClip sound)
     {
-        if (sound == _currentMusic)
-        {
-            if (IsMuted()) return;
-        }
-        else
-        {
-            if (IsMuted()) return;
-        }
+        if (IsMuted()) return;
 
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         for (int i = 0; i < instances.Length; i++)
@@ -218,7 +205,7 @@ public class SoundManager : MonoBehaviour {
         }
 
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         for (int i = 0; i < instances.Length; i++)
@@ -260,7 +247,7 @@ public class SoundManager : MonoBehaviour {
         }
 
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         for (int i = 0; i < instances.Length; i++)
@@ -287,7 +274,7 @@ public class SoundManager : MonoBehaviour {
         // Negative volumes clamp to 0, and there is no upper limit.
         volume = volume < 0 ? 0 : volume;
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         for (int i = 0; i < instances.Length; i++)
@@ -301,7 +288,7 @@ public class SoundManager : MonoBehaviour {
         // Falls back to 1 when nothing is playing. Otherwise it reads the first instance only.
         float volume = 1.0f;
         FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + sound.Path);
-        FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+        FMOD.Studio.EventInstance[] instances;
         description.getInstanceList(out instances);
 
         if (instances.Length > 0)
@@ -320,7 +307,7 @@ public class SoundManager : MonoBehaviour {
         if ((soundType == ESOUND_TYPE.MUSIC || soundType == ESOUND_TYPE.EVERYTHING) && _currentMusic != null)
         {
             FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + _currentMusic.Path);
-            FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+            FMOD.Studio.EventInstance[] instances;
             description.getInstanceList(out instances);
 
             for (int i = 0; i < instances.Length; i++)
@@ -341,7 +328,7 @@ public class SoundManager : MonoBehaviour {
             if (!_currentEffects.Contains(clip)) return;
 
             FMOD.Studio.EventDescription description = FMODUnity.RuntimeManager.GetEventDescription(_FMOD_PATH_PREFIX + clip.Path);
-            FMOD.Studio.EventInstance[] instances = new FMOD.Studio.EventInstance[] { };
+            FMOD.Studio.EventInstance[] instances;
             description.getInstanceList(out instances);
 
             for (int i = 0; i < instances.Length; i++)
@@ -407,8 +394,7 @@ public class SoundManager : MonoBehaviour {
     {
         if (PlayerPrefs.HasKey("soundEnabled"))
         {
-            bool isMuted = EncryptedPlayerPrefs.GetInt("soundEnabled") == 0;
-            return isMuted;
+            return EncryptedPlayerPrefs.GetInt("soundEnabled") == 0;
         }
         else
             return false;
