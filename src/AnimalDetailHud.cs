@@ -151,8 +151,8 @@ public class AnimalDetailHud : MonoBehaviour
 		}
 		
 		// Disabling the animator leaves the last animated scale, so the scale is reset to 1.
-		Animator _buttonAnim = _selectedButton.GetComponent<Animator>();
-		_buttonAnim.enabled = false;
+		Animator buttonAnim = _selectedButton.GetComponent<Animator>();
+		buttonAnim.enabled = false;
 		
 		_selectedButton.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		_selectedButton = null;
@@ -192,8 +192,8 @@ public class AnimalDetailHud : MonoBehaviour
 			_selectedIndex = index;
 			_selectedButton = buttons[index];
 			
-			Animator _buttonAnim = _selectedButton.GetComponent<Animator>();
-			_buttonAnim.enabled = true;
+			Animator buttonAnim = _selectedButton.GetComponent<Animator>();
+			buttonAnim.enabled = true;
 
 			return;
 		}

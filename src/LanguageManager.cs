@@ -140,33 +140,33 @@ public class LanguageManager : MonoBehaviour
             {
                 // The first attribute is taken as the entry id whatever its name, so the id must
                 // come first in each Text tag; int.Parse throws on a missing or non-numeric id.
-                int num = int.Parse(xmlobjects[i].Attributes[0].Value);
+                int id = int.Parse(xmlobjects[i].Attributes[0].Value);
                 // Entries store line breaks as the two characters backslash and n; they become
                 // real newlines here.
                 string value = xmlobjects[i].Element.Replace("\\n", "\n");
-                Vector2 one = Vector2.one;
+                Vector2 scale = Vector2.one;
                 for (int j = 0; j < xmlobjects[i].Attributes.Length; j++)
                 {
                     if (xmlobjects[i].Attributes[j].Name == "scaleX")
                     {
                         // Invariant culture keeps "1.5" parsing as one and a half on devices whose
                         // locale uses a comma decimal separator.
-                        one.x = float.Parse(xmlobjects[i].Attributes[j].Value, CultureInfo.InvariantCulture);
+                        scale.x = float.Parse(xmlobjects[i].Attributes[j].Value, CultureInfo.InvariantCulture);
                     }
                     else if (xmlobjects[i].Attributes[j].Name == "scaleY")
                     {
-                        one.y = float.Parse(xmlobjects[i].Attributes[j].Value, CultureInfo.InvariantCulture);
+                        scale.y = float.Parse(xmlobjects[i].Attributes[j].Value, CultureInfo.InvariantCulture);
                     }
                 }
                 // Entries are overwritten, never cleared, so ids present in a previous language
                 // but absent from the new file keep their old text.
-                if (this._textData.ContainsKey(num))
+                if (this._textData.ContainsKey(id))
                 {
-                    this._textData[num] = new TextData(num, value, one);
+                    this._textData[id] = new TextData(id, value, scale);
                 }
                 else
                 {
-                    this._textData.Add(num, new TextData(num, value, one));
+                    this._textData.Add(id, new TextData(id, value, scale));
                 }
             }
         }

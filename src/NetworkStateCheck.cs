@@ -34,13 +34,13 @@ public class NetworkStateCheck : MonoBehaviour {
             // GetResponse blocks until the request completes, and it throws for error status
             // codes.
             using (HttpWebResponse httpWebResponse = (HttpWebResponse)req.GetResponse()) {
-                bool is200 = (int)httpWebResponse.StatusCode >= 200 && (int)httpWebResponse.StatusCode < 299;
-                if (is200) {
+                bool isSuccessStatus = (int)httpWebResponse.StatusCode >= 200 && (int)httpWebResponse.StatusCode < 299;
+                if (isSuccessStatus) {
                     using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream())) {
-                        char[] cs = new char[80];
-                        int read = reader.ReadBlock(cs, 0, cs.Length);
+                        char[] buffer = new char[80];
+                        int read = reader.ReadBlock(buffer, 0, buffer.Length);
                         for (int i = 0; i < read; i++) {
-                            html += cs[i];
+                            html += buffer[i];
                         }                        
                     }
                 }

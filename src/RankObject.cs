@@ -11,7 +11,7 @@ public class RankObject : MonoBehaviour
     /// Shared by every instance; applied to the image of a locked rank in place of the passed
     /// colour.
     /// </summary>
-    private static Color semiWhiteColor = new Color(0, 0, 0, 0.37f);
+    private static Color semiBlackColor = new Color(0, 0, 0, 0.37f);
     private RectTransform _rect;
     private bool _isVisible;
 
@@ -39,7 +39,7 @@ public class RankObject : MonoBehaviour
         }
         else
         {
-            rankImage.color = semiWhiteColor;
+            rankImage.color = semiBlackColor;
             // Locked ranks show no name.
             rankText.text = string.Empty;
         }

@@ -33,8 +33,8 @@ public class Ranker : MonoBehaviour {
         _instance = this;
         // One line per animal; after splitting on commas, column 1 is the name text id and column
         // 2 the description text id.
-        TextAsset certificatesAsset = Resources.Load("animals") as TextAsset;
-        _animalsInfo = certificatesAsset.text.Split('\n');
+        TextAsset animalsAsset = Resources.Load("animals") as TextAsset;
+        _animalsInfo = animalsAsset.text.Split('\n');
 
 
         rankAnimals1 = Resources.LoadAll<Sprite>("1-10");
