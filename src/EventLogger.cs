@@ -115,7 +115,7 @@ public class EventLogger : MonoBehaviour
 	public static int IndexToSection(int index)
 	{
 		int section = 0;
-		for (int i = index; i > 0; i -= 10)
+		for (int i = index; i > 0; i -= AnimalsHud.ANIMALS_PER_PAGE)
 		{
 			section++;
 		}

@@ -132,7 +132,7 @@ public class LanguageManager : MonoBehaviour
     {
         // Throws if no file exists for the current language, since textAsset would be null; the
         // file name uses the enum name, for example GameText_ENGLISH.
-        TextAsset textAsset = Resources.Load<TextAsset>("GameText/GameText_" + CurrentLanguage.ToString());        
+        TextAsset textAsset = Resources.Load<TextAsset>(ResourceData.GAME_TEXT_XML + CurrentLanguage.ToString());        
         XMLTag[] xmlobjects = XMLReader.Read(textAsset.text);
         for (int i = 0; i < xmlobjects.Length; i++)
         {

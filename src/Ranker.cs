@@ -181,13 +181,13 @@ public class Ranker : MonoBehaviour {
 			
 			// Steps through 1, 11, ... 101, stepping back one group once past index.
 			while (startingIndex <= 91) {
-				startingIndex += 10;
+				startingIndex += AnimalsHud.ANIMALS_PER_PAGE;
 				
 				if (startingIndex == index) {
 					break;
 				}
 				if (startingIndex > index) {
-					startingIndex -= 10;
+					startingIndex -= AnimalsHud.ANIMALS_PER_PAGE;
 					break;
 				}
 			}
